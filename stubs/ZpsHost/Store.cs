@@ -3,7 +3,6 @@ using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using ZpsCOMLib.WcfService;
 using SortKey = ZpsCOMLib.WcfService.SortKey;
