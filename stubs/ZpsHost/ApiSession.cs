@@ -459,10 +459,8 @@ namespace ZpsHost
                 else
                 {
                     Node original = node.Original;
-                    original.Content = node.Content;
+                    Store.SetStream(original, null, node.Content);
                     original.Streams = node.Streams;
-                    original.Version++;
-                    original.Modified = DateTime.UtcNow;
                     Store.Record(ChangeType.UpdateFileStream, original, null);
                     node = original;
                 }
