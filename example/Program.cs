@@ -39,8 +39,6 @@ namespace Example
             }
 
             Console.WriteLine("Test.Add(2, 3) = " + new Test().Add(2, 3));
-            // ApiService's ping thread never ends, so the process ends here.
-            Environment.Exit(0);
         }
 
         /// <summary>

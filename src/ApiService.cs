@@ -109,16 +109,19 @@ namespace ZpsCOMLib
                             // The pipe address is passed quoted as the only argument, so the host
                             // listens on the same endpoint this client uses.
                             System.Diagnostics.Process proc = System.Diagnostics.Process.Start(hostFileName, string.Format("\"{0}\"", address));
+                            // The host runs on by itself; only the process handle is released.
+                            proc.Dispose();
                             // Up to 3 pings 500 ms apart, about 1.5 s for the host to open the
-                            // pipe. If all of them fail, the loop ends without throwing and the
-                            // last client is still registered and returned.
+                            // pipe. If all of them fail, the last failure goes to the outer catch.
                             int wait = 3;
                             while (wait > 0)
                             {
                                 try
                                 {
                                     // A new client on each try, because a WCF client whose call
-                                    // has thrown is faulted and can't be used again.
+                                    // has thrown is faulted and can't be used again; the faulted
+                                    // one is aborted.
+                                    api.Abort();
                                     api = new WcfApiServiceClient(binding, new EndpointAddress(address));
                                     api.Ping();
                                     wait = 0;
@@ -127,6 +130,10 @@ namespace ZpsCOMLib
                                 {
                                     Thread.Sleep(500);
                                     wait--;
+                                    if (wait == 0)
+                                    {
+                                        throw;
+                                    }
                                 }
                             }
                         }
@@ -138,7 +145,8 @@ namespace ZpsCOMLib
                             clients.Add(api);
                             if (pingThread == null)
                             {
-                                pingThread = new Thread(PingThread);
+                                // A background thread, so it doesn't keep the process alive.
+                                pingThread = new Thread(PingThread) { IsBackground = true };
                                 pingThread.Start();
                             }
                         }
@@ -148,6 +156,13 @@ namespace ZpsCOMLib
                 }
                 catch (Exception error)
                 {
+                    // A client that failed to connect is not kept, so the next access connects
+                    // again.
+                    if (api != null)
+                    {
+                        api.Abort();
+                        api = null;
+                    }
                     // Record the text for COM callers. The bare throw keeps the original stack
                     // trace.
                     LastError = error.ToString();
@@ -214,7 +229,15 @@ namespace ZpsCOMLib
         {
             lock (clients)
                 clients.Remove(api);
-            api.Close();
+            try
+            {
+                api.Close();
+            }
+            catch (CommunicationException)
+            {
+                // A faulted client, e.g. after the host died, can't close; it is aborted instead.
+                api.Abort();
+            }
             // Cleared so the next Api access connects again, starting the host if needed.
             api = null;
         }

@@ -12,7 +12,10 @@ namespace ZpsCOMLib
             // Each call builds a new client over plain HTTP binding to the fixed localhost
             // endpoint on port 8733.
             TestServiceClient c = new TestServiceClient(new BasicHttpBinding(), new EndpointAddress("http://localhost:8733/ZpsCloudConnector/TestService"));
-            return c.Add(a, b);
+            int sum = c.Add(a, b);
+            // Closed after the call, so channels don't pile up over calls.
+            c.Close();
+            return sum;
         }
 
         /// <summary>

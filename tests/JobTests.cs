@@ -101,6 +101,21 @@ namespace ZpsCOMLib.Tests
             return new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0, 4, 0, 0, 0xFF, 0xC0, 0, 17, 8, 0, (byte)height, 0, (byte)width, 3, 0, 0, 0 };
         }
 
+        /// <summary>
+        /// Ends the ZpsHost.exe that ApiService started from the tests' folder, as a crash would.
+        /// </summary>
+        static void EndHost()
+        {
+            string hostFileName = Path.Combine(AppContext.BaseDirectory, "ZpsHost.exe");
+            Process[] hosts = Process.GetProcessesByName("ZpsHost.exe").Where(host => host.MainModule.FileName == hostFileName).ToArray();
+            Assert.NotEmpty(hosts);
+            foreach (Process host in hosts)
+            {
+                host.Kill();
+                host.WaitForExit();
+            }
+        }
+
         [Fact]
         public void Connect_PingCloseAndConnectAgain()
         {
@@ -109,6 +124,28 @@ namespace ZpsCOMLib.Tests
             api.Close();
             api.Ping();
             Assert.Null(api.LastError);
+
+            // The host dies: the failed call faults the channel, Close still releases it, and the
+            // next call starts the host again.
+            EndHost();
+            Assert.ThrowsAny<CommunicationException>(() => api.Ping());
+            api.Close();
+            api.Ping();
+
+            // The first ping fails other than for want of a host, here with the host closing the
+            // connection: the failed client is not kept, so the next call connects.
+            EndHost();
+            ApiService other = new ApiService();
+            using (NamedPipeServerStream closing = new NamedPipeServerStream("ZpsCC.Api"))
+            {
+                Task.Run(() =>
+                {
+                    closing.WaitForConnection();
+                    closing.Disconnect();
+                });
+                Assert.ThrowsAny<CommunicationException>(() => other.Ping());
+            }
+            other.Ping();
         }
 
         [Fact]

@@ -198,13 +198,22 @@ namespace NetNamedPipe
         {
             lock (turn)
             {
-                NamedPipeTransport.Send(pipe, message, encoder);
-                Message reply = NamedPipeTransport.Receive(pipe, encoder, maxReceivedMessageSize);
-                if (reply == null)
+                try
                 {
-                    throw new CommunicationException(string.Format("The pipe at {0} was closed by the host.", Via));
+                    NamedPipeTransport.Send(pipe, message, encoder);
+                    Message reply = NamedPipeTransport.Receive(pipe, encoder, maxReceivedMessageSize);
+                    if (reply == null)
+                    {
+                        throw new EndOfStreamException();
+                    }
+                    return reply;
                 }
-                return reply;
+                catch (IOException error)
+                {
+                    // The host has gone: as over the real transport, the session's channel faults.
+                    Fault();
+                    throw new CommunicationException(string.Format("The pipe at {0} was closed by the host.", Via), error);
+                }
             }
         }
 
