@@ -128,12 +128,12 @@ namespace ZpsCOMLib
                                 }
                                 catch (EndpointNotFoundException)
                                 {
-                                    Thread.Sleep(500);
-                                    wait--;
-                                    if (wait == 0)
+                                    if (wait == 1)
                                     {
                                         throw;
                                     }
+                                    Thread.Sleep(500);
+                                    wait--;
                                 }
                             }
                         }
