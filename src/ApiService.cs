@@ -376,13 +376,13 @@ namespace ZpsCOMLib
 
         /// <summary>
         /// By default a TryItAgain error is turned into TryItAgainException, which each wrapper
-        /// catches to repeat its call once with throwTryItAgaing false. That second reply is
+        /// catches to repeat its call once with throwTryItAgain false. That second reply is
         /// converted as it is, even if it still carries TryItAgain. All other errors and warnings
         /// come back inside the Response, not as exceptions.
         /// </summary>
-        public Response ToResponse(WcfService.Response rsp, bool throwTryItAgaing = true)
+        public Response ToResponse(WcfService.Response rsp, bool throwTryItAgain = true)
         {
-            if (throwTryItAgaing && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
+            if (throwTryItAgain && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
             {
                 throw new TryItAgainException();
             }
@@ -410,9 +410,9 @@ namespace ZpsCOMLib
         /// <summary>
         /// Same rules as the other overloads. Result is the byte array exactly as received.
         /// </summary>
-        protected Response ToResponse(WcfService.ResponseOfbase64Binary rsp, bool throwTryItAgaing = true)
+        protected Response ToResponse(WcfService.ResponseOfbase64Binary rsp, bool throwTryItAgain = true)
         {
-            if (throwTryItAgaing && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
+            if (throwTryItAgain && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
             {
                 throw new TryItAgainException();
             }
@@ -439,9 +439,9 @@ namespace ZpsCOMLib
         /// <summary>
         /// Result is one Item converted by ToItem, or null.
         /// </summary>
-        public Response ToResponse(WcfService.ResponseOfItem3lbZ_Slvs rsp, bool throwTryItAgaing = true)
+        public Response ToResponse(WcfService.ResponseOfItem3lbZ_Slvs rsp, bool throwTryItAgain = true)
         {
-            if (throwTryItAgaing && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
+            if (throwTryItAgain && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
             {
                 throw new TryItAgainException();
             }
@@ -469,9 +469,9 @@ namespace ZpsCOMLib
         /// <summary>
         /// Result is an Item array, with each element converted by ToItem, or null.
         /// </summary>
-        protected Response ToResponse(WcfService.ResponseOfArrayOfItem3lbZ_Slvs rsp, bool throwTryItAgaing = true)
+        protected Response ToResponse(WcfService.ResponseOfArrayOfItem3lbZ_Slvs rsp, bool throwTryItAgain = true)
         {
-            if (throwTryItAgaing && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
+            if (throwTryItAgain && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
             {
                 throw new TryItAgainException();
             }
@@ -499,9 +499,9 @@ namespace ZpsCOMLib
         /// <summary>
         /// Same rules as the other overloads. Result is the string exactly as received.
         /// </summary>
-        protected Response ToResponse(WcfService.ResponseOfstring rsp, bool throwTryItAgaing = true)
+        protected Response ToResponse(WcfService.ResponseOfstring rsp, bool throwTryItAgain = true)
         {
-            if (throwTryItAgaing && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
+            if (throwTryItAgain && rsp.Error != null && rsp.Error.Code == WcfService.ErrorCode.TryItAgain)
             {
                 throw new TryItAgainException();
             }

@@ -137,7 +137,7 @@ namespace ZpsCOMLib
         /// Converts a reply that starts the upload like ApiService.ToResponse, with the staged Item
         /// as Result, and keeps its Path for the calls that follow.
         /// </summary>
-        private Response Keep(WcfService.ResponseOfItemAndPath3lbZ_Slvs rsp, bool throwTryItAgaing = true)
+        private Response Keep(WcfService.ResponseOfItemAndPath3lbZ_Slvs rsp, bool throwTryItAgain = true)
         {
             Response res = service.ToResponse(new WcfService.Response
             {
@@ -145,7 +145,7 @@ namespace ZpsCOMLib
                 Error = rsp.Error,
                 Warning = rsp.Warning,
                 OpenUrl = rsp.OpenUrl
-            }, throwTryItAgaing);
+            }, throwTryItAgain);
             if (rsp.Result != null)
             {
                 path = rsp.Result.Path;
