@@ -266,8 +266,8 @@ namespace ZpsCOMLib.WcfService {
             return base.Channel.CopyAsync(src, dst);
         }
         
-        public Response Timeout(int timeout1) {
-            return base.Channel.Timeout(timeout1);
+        public Response Timeout(int timeout) {
+            return base.Channel.Timeout(timeout);
         }
         
         public System.Threading.Tasks.Task<Response> TimeoutAsync(int timeout) {
