@@ -11,10 +11,10 @@ namespace ZpsCOMLib
         public int Add(int a, int b) {
             // Each call builds a new client over plain HTTP binding to the fixed localhost
             // endpoint on port 8733.
-            TestServiceClient c = new TestServiceClient(new BasicHttpBinding(), new EndpointAddress("http://localhost:8733/ZpsCloudConnector/TestService"));
-            int sum = c.Add(a, b);
+            TestServiceClient client = new TestServiceClient(new BasicHttpBinding(), new EndpointAddress("http://localhost:8733/ZpsCloudConnector/TestService"));
+            int sum = client.Add(a, b);
             // Closed after the call, so channels don't pile up over calls.
-            c.Close();
+            client.Close();
             return sum;
         }
 
