@@ -327,7 +327,7 @@ namespace ZpsCOMLib
             return new Item
             {
                 Id = item.Id,
-                Index = (int?)item.Index ?? -1,
+                Index = item.Index ?? -1,
                 DisplayName = item.DisplayName,
                 PageUrl = item.PageUrl,
                 Type = (ItemType)item.Type,
@@ -387,7 +387,7 @@ namespace ZpsCOMLib
                 throw new TryItAgainException();
             }
 
-            Response res = new Response()
+            return new Response()
             {
                 Timestamp = rsp.Timestamp,
                 Error = rsp.Error != null ? new Error
@@ -403,8 +403,6 @@ namespace ZpsCOMLib
                 OpenUrl = rsp.OpenUrl != null ? ToOpenUrl(rsp.OpenUrl) : null,
                 Result = rsp.Result
             };
-
-            return res;
         }
 
         /// <summary>
@@ -417,7 +415,7 @@ namespace ZpsCOMLib
                 throw new TryItAgainException();
             }
 
-            Response res = new Response()
+            return new Response()
             {
                 Timestamp = rsp.Timestamp,
                 Error = rsp.Error != null ? new Error
@@ -433,8 +431,6 @@ namespace ZpsCOMLib
                 OpenUrl = rsp.OpenUrl != null ? ToOpenUrl(rsp.OpenUrl) : null,
                 Result = rsp.Result
             };
-
-            return res;
         }
         /// <summary>
         /// Result is one Item converted by ToItem, or null.
@@ -446,7 +442,7 @@ namespace ZpsCOMLib
                 throw new TryItAgainException();
             }
 
-            Response res = new Response()
+            return new Response()
             {
                 Timestamp = rsp.Timestamp,
                 Error = rsp.Error != null ? new Error
@@ -462,8 +458,6 @@ namespace ZpsCOMLib
                 OpenUrl = rsp.OpenUrl != null ? ToOpenUrl(rsp.OpenUrl) : null,
                 Result = rsp.Result != null ? ToItem(rsp.Result) : null
             };
-
-            return res;
         }
 
         /// <summary>
@@ -476,7 +470,7 @@ namespace ZpsCOMLib
                 throw new TryItAgainException();
             }
 
-            Response res = new Response()
+            return new Response()
             {
                 Timestamp = rsp.Timestamp,
                 Error = rsp.Error != null ? new Error
@@ -492,8 +486,6 @@ namespace ZpsCOMLib
                 OpenUrl = rsp.OpenUrl != null ? ToOpenUrl(rsp.OpenUrl) : null,
                 Result = rsp.Result != null ? rsp.Result.Select(item => ToItem(item)).ToArray() : null
             };
-
-            return res;
         }
 
         /// <summary>
@@ -506,7 +498,7 @@ namespace ZpsCOMLib
                 throw new TryItAgainException();
             }
 
-            Response res = new Response()
+            return new Response()
             {
                 Timestamp = rsp.Timestamp,
                 Error = rsp.Error != null ? new Error
@@ -522,8 +514,6 @@ namespace ZpsCOMLib
                 OpenUrl = rsp.OpenUrl != null ? ToOpenUrl(rsp.OpenUrl) : null,
                 Result = rsp.Result
             };
-
-            return res;
         }
 
         /// <summary>
