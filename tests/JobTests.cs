@@ -136,7 +136,7 @@ namespace ZpsCOMLib.Tests
             // connection: the failed client is not kept, so the next call connects.
             EndHost();
             ApiService other = new ApiService();
-            using (NamedPipeServerStream closing = new NamedPipeServerStream("ZpsCC.Api"))
+            using (NamedPipeServerStream closing = new NamedPipeServerStream(NamedPipeTransport.PipeName(new Uri("net.pipe://localhost/ZpsCC/Api/"))))
             {
                 Task.Run(() =>
                 {
